@@ -10,7 +10,7 @@ using UnityEngine.UI;
 using I2.Loc;
 
 public class Scene {
-	public Dictionary<string, GameObject> m_Objects = new Dictionary<string, GameObject>();
+	Dictionary<string, GameObject> m_Objects = new Dictionary<string, GameObject>();
 	public UIManager m_UIManager;
 	public PathManager m_PathManager;
 	public PositionManager m_PositionManager;

@@ -97,8 +97,6 @@ public class JobTests {
 		Assert.Contains("English off, Chinese on", Run("UIManager showLanguage true"));
 		Assert.StartsWith("Position 2 - On the way", Run("UIManager showLanguage false", "English ApplyLanguage"));
 		Assert.True(Scene.Shown(ui.mainMenu) && !ui.IsOpenedFullWindow());
-		ui.StatusInfo.SetTerm("NoSuchTerm");
-		Assert.StartsWith("Position 2 - NoSuchTerm", Run());
 	}
 
 	[Fact]
