@@ -11,7 +11,7 @@ public class VoiceManager : MonoBehaviour {
 	private string sName;
 	private string sUrl = "Voices/";
 	private string sLanguageEN = "en/";
-	private string sLauguageCH = "ch/";
+	private string sLanguageCH = "ch/";
 
 	// Use this for initialization
 	void Start () {
@@ -25,7 +25,7 @@ public class VoiceManager : MonoBehaviour {
 
 		sName = string.Format ("V{0:000}", posId);
 		Debug.Log (LocalizationManager.CurrentLanguageCode);
-		string accessUrl = sUrl + ((LocalizationManager.CurrentLanguageCode == "en") ? sLanguageEN : sLauguageCH);
+		string accessUrl = sUrl + ((LocalizationManager.CurrentLanguageCode == "en") ? sLanguageEN : sLanguageCH);
 		audioClip = Resources.Load<AudioClip>(accessUrl + sName);
 		audioSource.clip = audioClip;
 		StartCoroutine ("PlayVoice", 0.5f);
