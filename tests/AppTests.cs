@@ -5,11 +5,11 @@ using UnityEngine.UI;
 using Xunit;
 
 // Each test starts the app in a new scene of the example's and drives it with typed commands.
-public class JobTests {
+public class AppTests {
 	Scene m_Scene = new Scene();
 	UIManager ui => m_Scene.m_UIManager;
 
-	public JobTests() {
+	public AppTests() {
 		I2.Loc.LocalizationManager.CurrentLanguage = "English";
 	}
 
